@@ -43,6 +43,28 @@ namespace SharePointMultipleFileUploader.FileUploader
             }
 
             /// <summary>
+            /// Hands the tool pane the custom section that edits XapFolder. The base member is not
+            /// called: Mono's WebPart has none.
+            /// </summary>
+            public override EditorPartCollection CreateEditorParts()
+            {
+                EditorPartProperties editorPart = new EditorPartProperties();
+                editorPart.ID = ID + "_EditorPartProperties";
+                return new EditorPartCollection(new EditorPart[] { editorPart });
+            }
+
+            /// <summary>
+            /// The object whose settings the tool pane edits: the part itself.
+            /// </summary>
+            public override object WebBrowsableObject
+            {
+                get
+                {
+                    return this;
+                }
+            }
+
+            /// <summary>
             /// Not browsable in the tool pane; it is set only through EditorPartProperties.
             /// </summary>
             public string XapFolder
