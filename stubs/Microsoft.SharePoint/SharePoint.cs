@@ -42,7 +42,7 @@ namespace Microsoft.SharePoint
     {
         public static SPContext Current
         {
-            get { return HttpContext.Current == null ? null : new SPContext(); }
+            get { return new SPContext(); }
         }
 
         public SPWeb Web
