@@ -1,5 +1,4 @@
 using Microsoft.SharePoint.WebPartPages;
-using SharePointMultipleFileUploader.FileUploader;
 using Xunit;
 
 namespace SharePointMultipleFileUploader.Tests
