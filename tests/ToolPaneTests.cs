@@ -10,12 +10,11 @@ namespace SharePointMultipleFileUploader.Tests
     public class ToolPaneTests
     {
         /// <summary>
-        /// Reaches the part's editor part as the host does, and gives it the part to edit as
+        /// Reaches the owner's editor part as the host does, and gives it the part to edit as
         /// SharePoint's tool pane does internally (Mono's EditorPart keeps it in a private field).
         /// </summary>
-        private static EditorPart EditorFor(WebPart edited)
+        private static EditorPart EditorFor(FileUploader.FileUploader owner, WebPart edited)
         {
-            FileUploader.FileUploader owner = new FileUploader.FileUploader { ID = "uploader" };
             EditorPart editor = ((IWebEditable)owner).CreateEditorParts().Cast<EditorPart>().Single();
             typeof(EditorPart).GetField("webPartToEdit", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(editor, edited);
             return editor;
@@ -30,7 +29,7 @@ namespace SharePointMultipleFileUploader.Tests
         public void SyncAndApplyCarryXapFolder()
         {
             FileUploader.FileUploader part = new FileUploader.FileUploader { XapFolder = "/Silverlight" };
-            EditorPart editor = EditorFor(part);
+            EditorPart editor = EditorFor(part, part);
 
             editor.SyncChanges();
             Assert.Equal("/Silverlight", XapFolderBox(editor).Text);
@@ -43,7 +42,7 @@ namespace SharePointMultipleFileUploader.Tests
         [Fact]
         public void ApplyToOtherPartChangesNothing()
         {
-            Assert.True(EditorFor(new OtherPart()).ApplyChanges());
+            Assert.True(EditorFor(new FileUploader.FileUploader(), new OtherPart()).ApplyChanges());
         }
 
         private class OtherPart : WebPart
