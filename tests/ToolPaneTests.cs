@@ -37,6 +37,8 @@ namespace SharePointMultipleFileUploader.Tests
             XapFolderBox(editor).Text = "/Xaps";
             Assert.True(editor.ApplyChanges());
             Assert.Equal("/Xaps", part.XapFolder);
+            // The host saves only personalizable properties; anything else is lost on the next request.
+            Assert.Contains(typeof(FileUploader.FileUploader).GetProperty("XapFolder"), PersonalizableAttribute.GetPersonalizableProperties(typeof(FileUploader.FileUploader)).Cast<PropertyInfo>());
         }
 
         [Fact]

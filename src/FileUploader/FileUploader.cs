@@ -67,6 +67,7 @@ namespace SharePointMultipleFileUploader.FileUploader
             /// <summary>
             /// Not browsable in the tool pane; it is set only through EditorPartProperties.
             /// </summary>
+            [Personalizable(PersonalizationScope.Shared), WebPartStorage(Storage.Shared)]
             public string XapFolder
             {
                 get
