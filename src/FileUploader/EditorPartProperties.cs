@@ -39,10 +39,10 @@ namespace SharePointMultipleFileUploader.FileUploader
         public override bool ApplyChanges()
         {
             EnsureChildControls();
-            FileUploader ht = WebPartToEdit as FileUploader;
-            if (ht != null)
+            FileUploader fileUploader = WebPartToEdit as FileUploader;
+            if (fileUploader != null)
             {
-                ht.XapFolder = _xapFolder.Text;
+                fileUploader.XapFolder = _xapFolder.Text;
                
             }
             return true;
@@ -56,10 +56,10 @@ namespace SharePointMultipleFileUploader.FileUploader
         public override void SyncChanges()
         {
             EnsureChildControls();
-            FileUploader ht = WebPartToEdit as FileUploader;
-            if (ht != null)
+            FileUploader fileUploader = WebPartToEdit as FileUploader;
+            if (fileUploader != null)
             {
-                _xapFolder.Text = ht.XapFolder;
+                _xapFolder.Text = fileUploader.XapFolder;
                
             }
         }
