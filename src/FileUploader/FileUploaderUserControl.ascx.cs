@@ -73,8 +73,7 @@ namespace SharePointMultipleFileUploader.FileUploader
                       "<iframe id='_sl_historyFrame' style='visibility:hidden; height:0px;width:0px;border:0px'></iframe>" +
                       "</div>";
 
-            var xx = new LiteralControl(silverLight);
-            Controls.Add(xx);
+            Controls.Add(new LiteralControl(silverLight));
 
             // The host markup is added before the base call, while the control tree is still
             // changeable ahead of rendering.
