@@ -27,13 +27,13 @@ namespace SharePointMultipleFileUploader.Features.Feature1
             SPSecurity.RunWithElevatedPrivileges(
             () =>
             {
-                var webApplication = SPWebService.ContentService;
-                var wcfSendSettings = webApplication.ClientRequestServiceSettings;
+                var contentService = SPWebService.ContentService;
+                var clientRequestSettings = contentService.ClientRequestServiceSettings;
                 // The value is 30 MB: 30 × 1024 × 1024 = 31457280 bytes.
-                wcfSendSettings.MaxReceivedMessageSize = 31457280;
+                clientRequestSettings.MaxReceivedMessageSize = 31457280;
                 // Update persists the change; without it the new limit is lost.
-                webApplication.Update();
-                Console.WriteLine(wcfSendSettings.MaxReceivedMessageSize);
+                contentService.Update();
+                Console.WriteLine(clientRequestSettings.MaxReceivedMessageSize);
             }
                 );
                
